@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.AspNetCore.Mvc;
+using EssentialJS2WebApplication8.Models;
+using Microsoft.EntityFrameworkCore;
+namespace EssentialJS2WebApplication8.Controllers
+{
+    public class ScheduleController : Controller
+    {            private readonly AppDbContext context;
+
+        public ScheduleController(AppDbContext context)
+        {
+            this.context = context;
+        }
+        public ActionResult Schedule()
+        {
+            List<object> category = new List<object>();
+            category.Add(new
+            {
+                VaccinationName = "Εμβολιασμός",VaccinationId = 1,
+                Color = "#ea7a57"
+            });
+            category.Add(new
+            {
+                VaccinationName = "Αποπαρασιτισμός",VaccinationId = 2,
+                Color = "#df5286"
+            });
+            category.Add(new
+            {
+                VaccinationName = "Παθολογικό",VaccinationId = 3,
+                Color = "#865fcf"
+            });
+            ViewBag.datasource = this.context.AppointmentData;
+            ViewBag.calendar = category;
+            return View();
+        }
+        [HttpPost]
+        public JsonResult GetData()
+        {
+            var data = context.AppointmentData;
+            return Json(data);
+        }
+        [HttpPost]
+        public IActionResult CrudData([FromBody]EditParams param)
+        {
+            if (param.action == "insert" || (param.action == "batch" && param.added.Count > 0))
+            {
+                var val = param.action == "insert" ? param.value : param.added[0];
+                var startTime = Convert.ToDateTime(val.StartTime);
+                var endTime = Convert.ToDateTime(val.EndTime);
+                var item = new AppointmentData
+                {
+                    StartTime = startTime,
+                    EndTime = endTime,
+                    CategoryColor = val.CategoryColor,
+                    Subject = val.Subject,
+                    CalendarId = val.CalendarId
+                };
+                context.AppointmentData.Add(item);
+                context.SaveChanges();
+            }
+            if (param.action == "remove" || ( param.action == "batch" && param.deleted.Count > 0))
+            {
+                if (param.action == "remove")
+                {
+                    context.AppointmentData.Remove(param.value);
+                }
+                else
+                {
+                    foreach (var data in param.deleted)
+                    {
+                        context.AppointmentData.Remove(data);
+                    }
+                }
+                context.SaveChanges();
+            }
+            if (param.action == "update" || (param.action == "batch" && param.changed.Count > 0))
+            {
+                var val = param.action == "update" ? param.value : param.changed[0];
+                context.AppointmentData.Update(val);
+                context.SaveChanges();
+            }
+            var data1 = context.AppointmentData;
+            return Json(data1);
+        }
+    }
+}
