@@ -26,6 +26,14 @@ public class ScheduleTests
         $$"""{"action":"batch","added":[{{added}}],"changed":[{{changed}}],"deleted":[{{deleted}}]}""";
 
     [Fact]
+    public async Task PageCarriesCategoriesAndCrudUrl()
+    {
+        var page = await client.GetStringAsync("/");
+        Assert.Contains("\"VaccinationId\":3,\"Color\":\"#865fcf\"", page);
+        Assert.Contains("crudUrl: '/Schedule/CrudData'", page);
+    }
+
+    [Fact]
     public async Task InsertAndBatchAddAreListedAndOutliveRestart()
     {
         await Crud($$"""{"action":"insert","value":{{Appt(0, "Rabies")}}}""");
