@@ -38,8 +38,9 @@ public class ScheduleTests
     {
         await Crud($$"""{"action":"insert","value":{{Appt(0, "Rabies")}}}""");
         await Crud(Batch(added: Appt(0, "Deworm")));
-        Assert.Equal($"[{Appt(1, "Rabies")},{Appt(2, "Deworm")}]", await Data(client));
-        Assert.Equal($"[{Appt(1, "Rabies")},{Appt(2, "Deworm")}]", await Data(Start()));
+        var listed = $"[{Appt(1, "Rabies")},{Appt(2, "Deworm")}]";
+        Assert.Equal(listed, await Data(client));
+        Assert.Equal(listed, await Data(Start()));
     }
 
     [Fact]
