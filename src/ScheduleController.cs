@@ -45,18 +45,20 @@ namespace EssentialJS2WebApplication8.Controllers
         {
             if (param.action == "insert" || (param.action == "batch" && param.added.Count > 0))
             {
-                var val = param.action == "insert" ? param.value : param.added[0];
-                var startTime = Convert.ToDateTime(val.StartTime);
-                var endTime = Convert.ToDateTime(val.EndTime);
-                var item = new AppointmentData
+                foreach (var val in param.action == "insert" ? new List<AppointmentData> { param.value } : param.added)
                 {
-                    StartTime = startTime,
-                    EndTime = endTime,
-                    CategoryColor = val.CategoryColor,
-                    Subject = val.Subject,
-                    CalendarId = val.CalendarId
-                };
-                context.AppointmentData.Add(item);
+                    var startTime = Convert.ToDateTime(val.StartTime);
+                    var endTime = Convert.ToDateTime(val.EndTime);
+                    var item = new AppointmentData
+                    {
+                        StartTime = startTime,
+                        EndTime = endTime,
+                        CategoryColor = val.CategoryColor,
+                        Subject = val.Subject,
+                        CalendarId = val.CalendarId
+                    };
+                    context.AppointmentData.Add(item);
+                }
                 context.SaveChanges();
             }
             if (param.action == "remove" || ( param.action == "batch" && param.deleted.Count > 0))
@@ -76,8 +78,8 @@ namespace EssentialJS2WebApplication8.Controllers
             }
             if (param.action == "update" || (param.action == "batch" && param.changed.Count > 0))
             {
-                var val = param.action == "update" ? param.value : param.changed[0];
-                context.AppointmentData.Update(val);
+                foreach (var val in param.action == "update" ? new List<AppointmentData> { param.value } : param.changed)
+                    context.AppointmentData.Update(val);
                 context.SaveChanges();
             }
             var data1 = context.AppointmentData;

@@ -37,8 +37,8 @@ public class ScheduleTests
     public async Task InsertAndBatchAddAreListedAndOutliveRestart()
     {
         await Crud($$"""{"action":"insert","value":{{Appt(0, "Rabies")}}}""");
-        await Crud(Batch(added: Appt(0, "Deworm")));
-        var listed = $"[{Appt(1, "Rabies")},{Appt(2, "Deworm")}]";
+        await Crud(Batch(added: Appt(0, "Deworm") + "," + Appt(0, "Booster")));
+        var listed = $"[{Appt(1, "Rabies")},{Appt(2, "Deworm")},{Appt(3, "Booster")}]";
         Assert.Equal(listed, await Data(client));
         Assert.Equal(listed, await Data(Start()));
     }
@@ -46,11 +46,11 @@ public class ScheduleTests
     [Fact]
     public async Task BatchChangeAndUpdateAreSaved()
     {
-        await Crud(Batch(added: Appt(0, "Rabies")));
-        await Crud(Batch(changed: Appt(1, "Booster")));
-        Assert.Equal($"[{Appt(1, "Booster")}]", await Data(client));
+        await Crud(Batch(added: Appt(0, "Rabies") + "," + Appt(0, "Deworm")));
+        await Crud(Batch(changed: Appt(1, "Booster") + "," + Appt(2, "Worms")));
+        Assert.Equal($"[{Appt(1, "Booster")},{Appt(2, "Worms")}]", await Data(client));
         await Crud($$"""{"action":"update","value":{{Appt(1, "Checkup")}}}""");
-        Assert.Equal($"[{Appt(1, "Checkup")}]", await Data(client));
+        Assert.Equal($"[{Appt(1, "Checkup")},{Appt(2, "Worms")}]", await Data(client));
     }
 
     [Fact]
