@@ -47,12 +47,10 @@ namespace EssentialJS2WebApplication8.Controllers
             {
                 foreach (var val in param.action == "insert" ? new List<AppointmentData> { param.value } : param.added)
                 {
-                    var startTime = Convert.ToDateTime(val.StartTime);
-                    var endTime = Convert.ToDateTime(val.EndTime);
                     var item = new AppointmentData
                     {
-                        StartTime = startTime,
-                        EndTime = endTime,
+                        StartTime = val.StartTime,
+                        EndTime = val.EndTime,
                         CategoryColor = val.CategoryColor,
                         Subject = val.Subject,
                         CalendarId = val.CalendarId
