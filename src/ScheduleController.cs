@@ -37,8 +37,7 @@ namespace EssentialJS2WebApplication8.Controllers
         [HttpPost]
         public JsonResult GetData()
         {
-            var data = context.AppointmentData;
-            return Json(data);
+            return Json(context.AppointmentData);
         }
         [HttpPost]
         public IActionResult CrudData([FromBody]EditParams param)
@@ -80,8 +79,7 @@ namespace EssentialJS2WebApplication8.Controllers
                     context.AppointmentData.Update(val);
                 context.SaveChanges();
             }
-            var data1 = context.AppointmentData;
-            return Json(data1);
+            return Json(context.AppointmentData);
         }
     }
 }
