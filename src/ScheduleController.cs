@@ -17,17 +17,17 @@ namespace EssentialJS2WebApplication8.Controllers
             List<object> category = new List<object>();
             category.Add(new
             {
-                VaccinationName = "Εμβολιασμός",VaccinationId = 1,
+                CategoryName = "Εμβολιασμός",CategoryId = 1,
                 Color = "#ea7a57"
             });
             category.Add(new
             {
-                VaccinationName = "Αποπαρασιτισμός",VaccinationId = 2,
+                CategoryName = "Αποπαρασιτισμός",CategoryId = 2,
                 Color = "#df5286"
             });
             category.Add(new
             {
-                VaccinationName = "Παθολογικό",VaccinationId = 3,
+                CategoryName = "Παθολογικό",CategoryId = 3,
                 Color = "#865fcf"
             });
             ViewBag.datasource = this.context.AppointmentData;

@@ -29,7 +29,7 @@ public class ScheduleTests
     public async Task PageCarriesCategoriesAndCrudUrl()
     {
         var page = await client.GetStringAsync("/");
-        Assert.Contains("\"VaccinationId\":3,\"Color\":\"#865fcf\"", page);
+        Assert.Contains("\"CategoryId\":3,\"Color\":\"#865fcf\"", page);
         Assert.Contains("crudUrl: '/Schedule/CrudData'", page);
     }
 
